@@ -15,7 +15,7 @@ public class room4scr : MonoBehaviour {
 	public static room4scr instance;
 
 	private bool blacked;
-    private bool p10;
+    private bool liftRising;
 
 	Vector3 vect;
 	TextMesh tm;
@@ -25,7 +25,7 @@ public class room4scr : MonoBehaviour {
 
 	public gameButtonScr btn2;
 
-    private isTouch isT;
+    private isTouch touchZone;
 
 	[HideInInspector]
 	public bool flag2,flag3;
@@ -37,7 +37,7 @@ public class room4scr : MonoBehaviour {
    		tm = text.GetComponent<TextMesh>();
     }
 
-    float xxx;
+    float playerX;
 
     void Start(){
 
@@ -51,7 +51,7 @@ public class room4scr : MonoBehaviour {
 		}
 
         isTouch.transform.localPosition = LocScr.touchPos;
-        isT = isTouch.GetComponent<isTouch>();
+        touchZone = isTouch.GetComponent<isTouch>();
 
         // At step 6 the key is held in place by zero gravity until doTwo gives it gravity again.
         if (roomScr.progress == 6) {
@@ -119,24 +119,24 @@ public class room4scr : MonoBehaviour {
 		// While the player is between x -5 and 0, the key wraps around the player. Example: player
 		// at -3, key below -10 jumps to 5.9; key above 6 jumps to -9.9.
 		if (roomScr.progress == 10) {
-			xxx = PlayerScr.instance.tr.position.x;
-			if(xxx > -5f && xxx < 0f){
-				if(superKeyScr.instance.tr.position.x < xxx - 7f){
+			playerX = PlayerScr.instance.tr.position.x;
+			if(playerX > -5f && playerX < 0f){
+				if(superKeyScr.instance.tr.position.x < playerX - 7f){
 					vect = superKeyScr.instance.tr.position;
-					vect.x = xxx + 8.9f;
+					vect.x = playerX + 8.9f;
 					superKeyScr.instance.tr.position = vect;
 				}
-				if(superKeyScr.instance.tr.position.x > xxx + 9f){
+				if(superKeyScr.instance.tr.position.x > playerX + 9f){
 					vect = superKeyScr.instance.tr.position;
-					vect.x = xxx - 6.9f;
+					vect.x = playerX - 6.9f;
 					superKeyScr.instance.tr.position = vect;
 				}
 
-                // p10 guards against restarting the lift and replaying its sound while the button
-                // stays pressed.
-                if (!p10 && button.GetComponent<gameButtonScr>().isPressed) {
+                // liftRising guards against restarting the lift and replaying its sound while the
+                // button stays pressed.
+                if (!liftRising && button.GetComponent<gameButtonScr>().isPressed) {
                     if (plat2.transform.localPosition.y < 5f) {
-                        p10 = true;
+                        liftRising = true;
                         roomScr.instance.playSound(9);
                     }
                 }
@@ -148,7 +148,7 @@ public class room4scr : MonoBehaviour {
 
         // Runs outside the progress check so the lift finishes rising even after progress moves
         // past 10.
-        if (p10) {
+        if (liftRising) {
             // Lift speed is 3 units per second, frame independent.
             float dist = 3f * Time.deltaTime;
             plat2.transform.localPosition = Vector3.MoveTowards(plat2.transform.localPosition, new Vector3(-3.05f, 5f, plat2.transform.localPosition.z), dist);
@@ -156,13 +156,13 @@ public class room4scr : MonoBehaviour {
             // range.
             if (plat2.transform.localPosition.y == 5f) {
                 roomScr.instance.stopSound(0);
-                p10 = false;
+                liftRising = false;
             }
         }
 
         // flag2 turns the touch state into edges, so the door opens or closes only once per
         // change.
-        if (isT.tch) {
+        if (touchZone.tch) {
             if (!flag2) {
                 flag2 = true;
                 door2.GetComponent<roomDoor>().open();
