@@ -18,7 +18,7 @@ public class room5scr : MonoBehaviour {
 
 	private TextMesh tm;
 	private bool isHome;
-	private float shelf = 0f;
+	private float holdStart = 0f;
 	private Vector3 vec;
 
 	void Awake(){
@@ -79,32 +79,32 @@ public class room5scr : MonoBehaviour {
     }
 
     private bool isFire;
-    float di;
+    float fireRise;
     private bool isTakeFire;
 
     void Update() {
 		switch (roomScr.progress) {
 			case 15:
 				// Holding the pointer within 3 units of the player for over 3 seconds lights the
-				// fire. shelf 0 means no hold under way, and releasing the button resets it.
+				// fire. holdStart 0 means no hold under way, and releasing the button resets it.
 				vec = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				if (MyConst.dist(PlayerScr.instance.tr.position, vec) < 3f) {
-					if (shelf == 0f) {
-						shelf = Time.time;
+					if (holdStart == 0f) {
+						holdStart = Time.time;
 					}
 				} else {
-					shelf = 0f;
+					holdStart = 0f;
 				}
-				if (shelf != 0f && Time.time - shelf > 3f) {
+				if (holdStart != 0f && Time.time - holdStart > 3f) {
 					setText(LocScr.getText(29));
 					isFire = true;
 					fire.SetActive(true);
 					roomScr.instance.plus(16);
 					Invoke("setText30",2f);
-					shelf = 0f;
+					holdStart = 0f;
 				}
 				if (Input.GetMouseButtonUp(0)) {
-					shelf = 0f;
+					holdStart = 0f;
 				}
 				break;
 			case 16:
@@ -143,12 +143,12 @@ public class room5scr : MonoBehaviour {
 
         if (isFire) {
             // Fire rise finishes after 40 frames (0.025 each), so its speed depends on frame rate.
-            di += 0.025f;
-            firevec.y = Mathf.Lerp (fireXY.x, fireXY.y, di);
+            fireRise += 0.025f;
+            firevec.y = Mathf.Lerp (fireXY.x, fireXY.y, fireRise);
             fire.transform.localPosition = firevec;
-            if (di >= 1f) {
+            if (fireRise >= 1f) {
                 isFire = false;
-                di = 0f;
+                fireRise = 0f;
             }
         }
 
