@@ -22,7 +22,7 @@ public class roomHscr : MonoBehaviour {
 	/// <summary>
 	/// Fade phase: 0 idle, 1 fade to black, 2 hold and move, 3 fade back.
 	/// </summary>
-	private int perehod;
+	private int fadePhase;
 	private float alp;
 
     void Awake() {
@@ -85,7 +85,7 @@ public class roomHscr : MonoBehaviour {
 			if (PlayerScr.instance.tr.position.y < -4f) {
 				if (girlScr.instance.tr.position.y < -4f) {
 					roomScr.instance.plus (22);
-					perehod = 1;
+					fadePhase = 1;
 					RoomUI.instance.setBlack (true);
 				}
 			}
@@ -94,7 +94,7 @@ public class roomHscr : MonoBehaviour {
 			if (PlayerScr.instance.tr.position.x > 59.5f) {
 				if (girlScr.instance.tr.position.x > 59.5f) {
 					roomScr.instance.plus (23);
-					perehod = 1;
+					fadePhase = 1;
 					RoomUI.instance.setBlack (true);
 				}
 			}
@@ -103,7 +103,7 @@ public class roomHscr : MonoBehaviour {
 			if (PlayerScr.instance.tr.position.x > 78.3f) {
 				if (girlScr.instance.tr.position.x > 78.3f) {
 					roomScr.instance.plus (24);
-					perehod = 1;
+					fadePhase = 1;
 					RoomUI.instance.setBlack (true);
 				}
 			}
@@ -112,7 +112,7 @@ public class roomHscr : MonoBehaviour {
             if (PlayerScr.instance.tr.position.x > 105f) {
 				if (girlScr.instance.tr.position.x > 105f) {
 					roomScr.instance.plus (25);
-					perehod = 1;
+					fadePhase = 1;
 					RoomUI.instance.setBlack (true);
 				}
 			}
@@ -121,7 +121,7 @@ public class roomHscr : MonoBehaviour {
 			if (PlayerScr.instance.tr.position.x > 128f) {
 				if (girlScr.instance.tr.position.x > 128f) {
 					roomScr.instance.plus (26);
-					perehod = 1;
+					fadePhase = 1;
 					RoomUI.instance.setBlack (true);
 				}
 			}
@@ -130,7 +130,7 @@ public class roomHscr : MonoBehaviour {
 			if (PlayerScr.instance.tr.position.y < -5f) {
 				if (girlScr.instance.tr.position.y < -5f) {
 					roomScr.instance.plus (27);
-					perehod = 1;
+					fadePhase = 1;
 					roomScr.instance.floors [4].SetActive (true);
 					roomLscr.instance.rooms [0].SetActive (true);
 					RoomUI.instance.setBlack (true);
@@ -143,13 +143,13 @@ public class roomHscr : MonoBehaviour {
 				text2.text = LocScr.getText (37);
 			}
 		}
-		if (perehod > 0) {
-			if (perehod == 1) {
+		if (fadePhase > 0) {
+			if (fadePhase == 1) {
 				// Fades in about 25 frames at 0.04 per frame.
 				alp += 0.04f;
 				if (alp > 1f) {
 					alp = 1f;
-					perehod = 2;
+					fadePhase = 2;
                     // Sends the full alpha of 1 before alp is reset for the hold count.
                     RoomUI.instance.setBlackAlp (alp);
 					alp = 0f;
@@ -157,13 +157,13 @@ public class roomHscr : MonoBehaviour {
 					RoomUI.instance.setBlackAlp (alp);
 				}
 			}
-			if (perehod == 2) {
+			if (fadePhase == 2) {
 				// Holds black for about 20 frames before moving everyone, so the jump is hidden.
 				alp += 1f;
 				if (alp > 20f) {
 					// Fade out starts from alpha 1 and takes about 25 frames.
 					alp = 1f;
-					perehod = 3;
+					fadePhase = 3;
 					// Progress has already moved on, so each block sets up the section just
 					// entered behind the black screen.
 					if (roomScr.progress == 22) {
@@ -245,12 +245,12 @@ public class roomHscr : MonoBehaviour {
 					}
 				}
 			}
-			if (perehod == 3) {
+			if (fadePhase == 3) {
 				alp -= 0.04f;
 				// Alpha goes slightly below 0 on the last step; it is reset to 0 before being
 				// sent.
 				if (alp < 0f) {
-					perehod = 0;
+					fadePhase = 0;
 					alp = 0f;
                     RoomUI.instance.setBlack (false);
 					if (roomScr.progress == 27) {
