@@ -57,13 +57,13 @@ public class room4scr : MonoBehaviour {
         if (roomScr.progress == 6) {
     		platf.SetActive (false);
 			superKeyScr.instance.GetComponent<Rigidbody2D>().gravityScale = 0f;
-			superKeyScr.instance.GetComponent<Rigidbody2D>().velocity = new Vector2(0f,0f);
+			superKeyScr.instance.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 		}
 		// Resuming at step 7 with a saved light state redraws the overlay in the sampled colour,
 		// so reopening the room cannot skip the sensor puzzle.
 		if (roomScr.progress == 7) {
         	superKeyScr.instance.GetComponent<Rigidbody2D>().gravityScale = 0f;
-			superKeyScr.instance.GetComponent<Rigidbody2D>().velocity = new Vector2(0f,0f);
+			superKeyScr.instance.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 
 			if( isLight == 0 ){
         		tm.text = LocScr.getText(16);

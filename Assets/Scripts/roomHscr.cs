@@ -178,10 +178,10 @@ public class roomHscr : MonoBehaviour {
 						h2.SetActive (false);
 						h3.SetActive (true);
 						PlayerScr.instance.Set(63f,1.5f);
-						PlayerScr.instance.rb.velocity = new Vector2(0f,0f);
+						PlayerScr.instance.rb.velocity = Vector2.zero;
 						PlayerScr.instance.goStop();
 						girlScr.instance.Set(63f,-1f);
-						girlScr.instance.rb.velocity = new Vector2(0f,0f);
+						girlScr.instance.rb.velocity = Vector2.zero;
 						girlScr.instance.goStop();
 						roomScr.instance.SetCam(70f, 0f);
 					}
@@ -190,9 +190,9 @@ public class roomHscr : MonoBehaviour {
 						h4.SetActive (true);
 						PlayerScr.instance.Set(92f,-1f);
 						girlScr.instance.Set(103f,-1f);
-                        PlayerScr.instance.rb.velocity = new Vector2(0f,0f);
+                        PlayerScr.instance.rb.velocity = Vector2.zero;
 						PlayerScr.instance.goStop();
-                        girlScr.instance.rb.velocity = new Vector2(0f,0f);
+                        girlScr.instance.rb.velocity = Vector2.zero;
 						girlScr.instance.goStop();
 						roomScr.instance.SetCam(97f, 0f);
                         // Switches control when the girl is the active character.
@@ -205,9 +205,9 @@ public class roomHscr : MonoBehaviour {
 						h5.SetActive (true);
 						PlayerScr.instance.Set(114f,-1f);
 						girlScr.instance.Set(126f, -1f);
-                        PlayerScr.instance.rb.velocity = new Vector2(0f,0f);
+                        PlayerScr.instance.rb.velocity = Vector2.zero;
 						PlayerScr.instance.goStop();
-                        girlScr.instance.rb.velocity = new Vector2(0f,0f);
+                        girlScr.instance.rb.velocity = Vector2.zero;
 						girlScr.instance.goStop();
 						girlScr.instance.lookOnLeft();
                         // Camera y is shifted down by half the screen height in world units.
@@ -221,9 +221,9 @@ public class roomHscr : MonoBehaviour {
 						h6.SetActive (true);
 						PlayerScr.instance.Set(134f,-1.6f);
 						girlScr.instance.Set(136f, -1.6f);
-                        PlayerScr.instance.rb.velocity = new Vector2(0f,0f);
+                        PlayerScr.instance.rb.velocity = Vector2.zero;
 						PlayerScr.instance.goStop();
-                        girlScr.instance.rb.velocity = new Vector2(0f,0f);
+                        girlScr.instance.rb.velocity = Vector2.zero;
 						girlScr.instance.goStop();
 						girlScr.instance.lookOnLeft();
                         roomScr.instance.SetCam(141f, 0f);
@@ -235,9 +235,9 @@ public class roomHscr : MonoBehaviour {
 						roomScr.instance.SetCam(80f, 0f);
 						PlayerScr.instance.Set(79.5f,-1.7f);
 						girlScr.instance.Set(78.5f, -1.7f);
-						PlayerScr.instance.rb.velocity = new Vector2(0f,0f);
+						PlayerScr.instance.rb.velocity = Vector2.zero;
 						PlayerScr.instance.goStop();
-						girlScr.instance.rb.velocity = new Vector2(0f,0f);
+						girlScr.instance.rb.velocity = Vector2.zero;
 						girlScr.instance.goStop();
 
 						h5.SetActive (false);

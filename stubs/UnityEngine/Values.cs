@@ -10,6 +10,7 @@ public struct Vector2 {
         this.x = x;
         this.y = y;
     }
+    public static Vector2 zero => new Vector2(0f, 0f);
 }
 
 public struct Vector3 {
