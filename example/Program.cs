@@ -116,7 +116,7 @@ level2room 0 0 -";
             string[] w = line.Trim().Split(' ');
             var g = new GameObject(w[0]);
             objects[w[0]] = g;
-            g.transform.position = new Vector3(N(w[1]), N(w[2]), 0f);
+            g.transform.position = new Vector3(Number(w[1]), Number(w[2]), 0f);
             foreach (string c in w.Skip(3)) {
                 if (c == "-") {
                     g.SetActive(false);
@@ -156,10 +156,10 @@ level2room 0 0 -";
                 break;
             case "put":
                 Transform t = Obj(w[1]).transform;
-                t.position = new Vector3(N(w[2]), N(w[3]), t.position.z);
+                t.position = new Vector3(Number(w[2]), Number(w[3]), t.position.z);
                 break;
             case "mouse":
-                Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(N(w[1]), N(w[2]), 0f));
+                Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(Number(w[1]), Number(w[2]), 0f));
                 break;
             case "up":
                 Engine.Release();
@@ -202,22 +202,22 @@ level2room 0 0 -";
     }
 
     static string State(GameObject g) {
-        string s = (g.activeSelf ? "on " : "off ") + V(g.transform.position.x, g.transform.position.y);
+        string s = (g.activeSelf ? "on " : "off ") + Point(g.transform.position.x, g.transform.position.y);
         var tm = g.GetComponent<TextMesh>();
         if (tm != null) {
-            s += $" text \"{tm.text}\" {C(tm.color)}";
+            s += $" text \"{tm.text}\" {Rgba(tm.color)}";
         }
         if (g.GetComponent<SpriteRenderer>() is SpriteRenderer sr) {
-            s += " sprite " + C(sr.color);
+            s += " sprite " + Rgba(sr.color);
         }
         if (g.GetComponent<Renderer>() is Renderer r) {
             s += $" order {r.sortingOrder}";
         }
         if (g.GetComponent<Renderer>() is MeshRenderer m && tm == null) {
-            s += " tiling " + V(m.material.mainTextureScale.x, m.material.mainTextureScale.y);
+            s += " tiling " + Point(m.material.mainTextureScale.x, m.material.mainTextureScale.y);
         }
         if (g.GetComponent<Rigidbody2D>() is Rigidbody2D rb) {
-            s += $" velocity {V(rb.velocity.x, rb.velocity.y)} gravity {F(rb.gravityScale)}";
+            s += $" velocity {Point(rb.velocity.x, rb.velocity.y)} gravity {Format(rb.gravityScale)}";
         }
         if (g.GetComponent<AudioSource>() is AudioSource a && a.isPlaying) {
             s += (" playing " + a.clip?.name).TrimEnd();
@@ -229,8 +229,8 @@ level2room 0 0 -";
         objects.TryGetValue(name, out var g) ? g : throw new ArgumentException("unknown object: " + name);
     static T Get<T>(string name) => Obj(name).GetComponent<T>();
     static GameObject[] Objects(string names) => names.Split(' ').Select(Obj).ToArray();
-    static float N(string s) => float.Parse(s, CultureInfo.InvariantCulture);
-    static string F(float v) => v.ToString("0.###", CultureInfo.InvariantCulture);
-    static string V(float x, float y) => $"({F(x)}, {F(y)})";
-    static string C(Color c) => $"rgba({F(c.r)}, {F(c.g)}, {F(c.b)}, {F(c.a)})";
+    static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+    static string Format(float v) => v.ToString("0.###", CultureInfo.InvariantCulture);
+    static string Point(float x, float y) => $"({Format(x)}, {Format(y)})";
+    static string Rgba(Color c) => $"rgba({Format(c.r)}, {Format(c.g)}, {Format(c.b)}, {Format(c.a)})";
 }
